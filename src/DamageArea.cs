@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DamageArea : MonoBehaviour
+{
+    public float damage;
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity.
+namespace UnityEngine;
+
+public class HideInInspector : System.Attribute
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity.
+namespace UnityEngine;
+
+public class MeshRenderer : Component
+{
+    public bool enabled = true;
+}

@@ -1,0 +1,61 @@
+// Stand-in for Unity.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine;
+
+// The scene; Step runs one frame.
+public static class PlayerLoop
+{
+    internal static readonly List<GameObject> scene = new List<GameObject>();
+    internal static float time;
+    static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+    public static void Clear()
+    {
+        scene.Clear();
+        touching.Clear();
+    }
+
+    // As Unity's scene loader does.
+    public static void SetField(object _target, string _field, object _value) => _target.GetType().GetField(_field, Component.members).SetValue(_target, _value);
+
+    public static void Step(float _dt)
+    {
+        Time.deltaTime = _dt;
+        time += _dt;
+        foreach (Component component in Object.FindObjectsOfType<Component>().Where(_c => !_c.started))
+        {
+            component.started = true;
+            component.Call("Start");
+        }
+        foreach (Component component in Object.FindObjectsOfType<Component>().Where(_c => _c.started))
+            component.Call("Update");
+
+        Collider[] colliders = Object.FindObjectsOfType<Collider>().Where(_c => _c.enabled).ToArray();
+        HashSet<(Collider, Collider)> now = colliders.SelectMany((_a, _i) => colliders.Skip(_i + 1).Where(_b => Overlap(_a, _b)).Select(_b => (_a, _b))).ToHashSet();
+        foreach ((Collider a, Collider b) in now.Except(touching))
+            Send("OnTriggerEnter", a, b);
+        foreach ((Collider a, Collider b) in touching.Except(now))
+            Send("OnTriggerExit", a, b);
+        touching = now;
+
+        foreach (GameObject obj in scene.Where(_go => _go.destroyTime <= time).ToList())
+        {
+            scene.Remove(obj);
+            obj.destroyed = true;
+        }
+    }
+
+    static bool Overlap(Collider _a, Collider _b)
+    {
+        float reach = _a.radius * _a.transform.localScale.x + _b.radius * _b.transform.localScale.x;
+        return _a.gameObject != _b.gameObject && (_a.transform.position - _b.transform.position).magnitude < reach;
+    }
+
+    static void Send(string _message, Collider _a, Collider _b)
+    {
+        _a.gameObject.SendMessage(_message, _b);
+        _b.gameObject.SendMessage(_message, _a);
+    }
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity.
+namespace UnityEngine;
+
+public class SerializeField : System.Attribute
+{
+}
