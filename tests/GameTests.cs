@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static SoundEffects;
 
-// One static scene: these tests run one at a time, each from an empty one.
+// One static scene: each test starts from an empty one.
 public class GameTests
 {
     readonly StringWriter heard = new StringWriter();
@@ -65,6 +65,8 @@ public class GameTests
         Assert.Contains(spawned, _o => _o.name == "Debris(Clone)" && _o.transform.localScale.x == 0.3f && _o.speed == 26.25f);
         Assert.All(spawned, _o => Assert.True(_o.transform.position is { x: <= 0, z: <= 0, magnitude: > 4 and <= 20 }
             && spawned.Count(_other => (_other.transform.position - _o.transform.position).magnitude < 3) == 1));
+        // A full 40 x 40 area holds over 90 samples 3 apart.
+        Assert.True(new PoissonDiscSampler(40, 40, 3).Samples().Count() > 90);
         Run(1);
         Assert.True(spawned[0].transform.position.x != before.x);
         Assert.Equal(before.magnitude, spawned[0].transform.position.magnitude, 3);

@@ -33,11 +33,12 @@ public static class PlayerLoop
             component.Call("Update");
 
         Collider[] colliders = Object.FindObjectsOfType<Collider>().Where(_c => _c.enabled).ToArray();
-        HashSet<(Collider, Collider)> now = colliders.SelectMany((_a, _i) => colliders.Skip(_i + 1).Where(_b => Overlap(_a, _b)).Select(_b => (_a, _b))).ToHashSet();
+        // Both orders, so that both objects hear of it.
+        HashSet<(Collider, Collider)> now = colliders.SelectMany(_a => colliders.Where(_b => Overlap(_a, _b)).Select(_b => (_a, _b))).ToHashSet();
         foreach ((Collider a, Collider b) in now.Except(touching))
-            Send("OnTriggerEnter", a, b);
+            a.gameObject.SendMessage("OnTriggerEnter", b);
         foreach ((Collider a, Collider b) in touching.Except(now))
-            Send("OnTriggerExit", a, b);
+            a.gameObject.SendMessage("OnTriggerExit", b);
         touching = now;
 
         foreach (GameObject obj in scene.Where(_go => _go.destroyTime <= time).ToList())
@@ -51,11 +52,5 @@ public static class PlayerLoop
     {
         float reach = _a.radius * _a.transform.localScale.x + _b.radius * _b.transform.localScale.x;
         return _a.gameObject != _b.gameObject && (_a.transform.position - _b.transform.position).magnitude < reach;
-    }
-
-    static void Send(string _message, Collider _a, Collider _b)
-    {
-        _a.gameObject.SendMessage(_message, _b);
-        _b.gameObject.SendMessage(_message, _a);
     }
 }
