@@ -24,12 +24,12 @@ public static class PlayerLoop
     {
         Time.deltaTime = _dt;
         time += _dt;
-        foreach (Component component in Object.FindObjectsOfType<Component>().Where(_c => !_c.started))
+        foreach (MonoBehaviour component in Object.FindObjectsOfType<MonoBehaviour>().Where(_c => !_c.started))
         {
             component.started = true;
             component.Call("Start");
         }
-        foreach (Component component in Object.FindObjectsOfType<Component>().Where(_c => _c.started))
+        foreach (MonoBehaviour component in Object.FindObjectsOfType<MonoBehaviour>().Where(_c => _c.started))
             component.Call("Update");
 
         Collider[] colliders = Object.FindObjectsOfType<Collider>().Where(_c => _c.enabled).ToArray();
