@@ -16,6 +16,7 @@ public class RespawnZone : MonoBehaviour
     public Vector3 FindSpawnPosition()
     {
         Vector3 spawn = new Vector3(0, 0, 0);
+        spawnList.RemoveAll(_go => _go == null);
         if (spawnList.Count == 0)
             return spawn;
 

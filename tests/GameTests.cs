@@ -166,6 +166,7 @@ public class GameTests
         Collider asteroid = Add<Collider>("Asteroid(Clone)", new Vector3(1, 0, 0));
         Collider debris = Add<Collider>("Debris(Clone)", new Vector3(0, 0, 2));
         Add<Collider>("Ship", new Vector3(0, 0, -1));
+        Object.Destroy(Add<Collider>("Asteroid", new Vector3(0, 0, 3)).gameObject, 0.15f);
         Run(0.1f);
         debris.transform.position = new Vector3(0, 0, 20);
         Run(0.1f);
