@@ -102,8 +102,8 @@ public class Timer
         this.SetProgress(Random.value);
     }
 
-    public void SetProgress(float _time)
+    public void SetProgress(float _progress)
     {
-        this.time = _time * this.duration;
+        this.time = _progress * this.duration;
     }
 }
